@@ -180,7 +180,7 @@ public sealed class ScenePlayer
 		}
 		go = new GameObject(name);
 		named[name] = go;
-		go.AddComponent<RectTransform>().localPosition = new Vector3(100f * named.Count, 0f, 0f);
+		go.AddComponent<RectTransform>().localPosition = new Vector3(100f * named.Count, 100f * named.Count, 0f);
 		go.AddComponent<Image>();
 		go.AddComponent<Text>();
 		go.AddComponent<CanvasGroup>();

@@ -13,7 +13,7 @@ public class SplashManager : SingletonMonoBehaviour<SplashManager> {
 		if(panelSplash == null){ panelSplash = GameObject.Find("SplashPanel"); }
 		if(canvasSplash == null){ canvasSplash = GameObject.Find("CanvasSplash"); }
 		// 2度目以降はcanvasスプライトは表示しない
-		 if(isShowedSplash){ this.canvasSplash.SetActive(false); }
+		 if(SplashManager.Instance.isShowedSplash){ this.canvasSplash.SetActive(false); }
 		// 他のクラスから参照されたとき，Awakeを無視する．以降は通常通り実行
 		if(this != SplashManager.Instance){ return; }
 		// シーンを遷移しても削除しないようにする

@@ -211,7 +211,7 @@ public class Stage20Action : MonoBehaviour {
     /// <summary>
     /// Plays the whale's reaction to a fed item. The whale swaps to its second sprite, squirts and
     /// flickers, then shows the item in two alternating frames. Fish food (target 0) ends in game
-    /// over 10. Fish bone and fish only lift the overlap, with no other state change.
+    /// over 10. Fish bone only lifts the overlap; the fish lifts it and shows the key.
     /// </summary>
     IEnumerator doAnim10(string tag) {
         anim10_root.SetActive(false);
@@ -300,6 +300,7 @@ public class Stage20Action : MonoBehaviour {
             gameOverlap.SetActive (false);
         } else if (target == 2) {
 
+            obj_key.SetActive (true);
             gameOverlap.SetActive (false);
         }
 
