@@ -129,6 +129,13 @@ public sealed class ScenePlayer
 		Holder(typeof(BgmManager));
 		Holder(typeof(SceneFader));
 		loaded = (MonoBehaviour)Holder(type);
+		foreach (Type singleton in Read(type).Singletons)
+		{
+			if (UnityEngine.Object.FindObjectOfType(singleton) == null)
+			{
+				Holder(singleton);
+			}
+		}
 		List<Component> roots = new List<Component>();
 		while (unfilled.Count > 0)
 		{
@@ -138,7 +145,7 @@ public sealed class ScenePlayer
 		}
 		foreach (Component c in roots)
 		{
-			foreach (FieldInfo field in StartHidden(c.GetType()))
+			foreach (FieldInfo field in Read(c.GetType()).StartHidden)
 			{
 				(field.GetValue(c) as GameObject)?.SetActive(false);
 			}
@@ -249,20 +256,35 @@ public sealed class ScenePlayer
 		return null;
 	}
 
-	/// <summary>
-	/// The object fields that the type's code shows (SetActive with anything but false) before it
-	/// ever hides them, following its methods, coroutines and lambdas in order: in the game's
-	/// scenes those start hidden.
-	/// </summary>
-	static IEnumerable<FieldInfo> StartHidden(Type type)
+	sealed class Reading
 	{
+		public readonly List<FieldInfo> StartHidden = new List<FieldInfo>();
+		public readonly HashSet<Type> Singletons = new HashSet<Type>();
+	}
+
+	static readonly Dictionary<Type, Reading> readings = new Dictionary<Type, Reading>();
+
+	/// <summary>
+	/// What the scene needs from a component's code, following its methods, coroutines and lambdas
+	/// in order: the object fields that it shows (SetActive with anything but false) before it ever
+	/// hides them, which start hidden in the game's scenes, and the game's singletons that it reads
+	/// through Instance, which its scene holds.
+	/// </summary>
+	static Reading Read(Type type)
+	{
+		if (readings.TryGetValue(type, out Reading reading))
+		{
+			return reading;
+		}
+		reading = readings[type] = new Reading();
 		Dictionary<FieldInfo, bool> shownFirst = new Dictionary<FieldInfo, bool>();
 		HashSet<MethodBase> seen = new HashSet<MethodBase>();
 		foreach (MethodInfo m in type.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).OrderBy(m => m.MetadataToken))
 		{
 			Scan(m);
 		}
-		return shownFirst.Where(p => p.Value).Select(p => p.Key);
+		reading.StartHidden.AddRange(shownFirst.Where(p => p.Value).Select(p => p.Key));
+		return reading;
 
 		void Scan(MethodBase method)
 		{
@@ -297,6 +319,10 @@ public sealed class ScenePlayer
 					if (callee.Name == "SetActive" && callee.DeclaringType == typeof(GameObject) && target != null && !shownFirst.ContainsKey(target))
 					{
 						shownFirst[target] = previous != OpCodes.Ldc_I4_0;
+					}
+					if (callee.Name == "get_Instance" && callee.DeclaringType.IsGenericType && callee.DeclaringType.GetGenericTypeDefinition() == typeof(SingletonMonoBehaviour<>))
+					{
+						reading.Singletons.Add(callee.DeclaringType.GetGenericArguments()[0]);
 					}
 					if (callee is MethodInfo mi && mi.ReturnType == typeof(GameObject) || callee.Name == "SetActive")
 					{

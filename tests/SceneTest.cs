@@ -21,10 +21,27 @@ public abstract class SceneTest : IDisposable
 		Engine.Reset();
 	}
 
-	/// <summary>Plays the commands, one a line, and returns every line they printed.</summary>
+	/// <summary>Plays the commands, one a line or separated by ';', and returns every line they printed.</summary>
 	protected List<string> Play(string commands)
 	{
-		return commands.Split('\n').SelectMany(player.Run).ToList();
+		return commands.Split('\n', ';').SelectMany(player.Run).ToList();
+	}
+
+	/// <summary>The stage's clear picture is shown, the stage is saved as cleared, and nothing failed.</summary>
+	protected static void AssertCleared(List<string> lines, int stage, int clear)
+	{
+		Assert.DoesNotContain(lines, line => line.StartsWith("error"));
+		Assert.Contains("clearImage sprite ClearScene/" + clear, lines);
+		Assert.DoesNotContain(lines, line => line.StartsWith("gameOverImage"));
+		Assert.Equal(1, PlayerPrefs.GetInt(Const.CLEARED_SCENE_ + stage));
+	}
+
+	/// <summary>Game over picture number is shown, the stage is not cleared, and nothing failed.</summary>
+	protected static void AssertGameOver(List<string> lines, int number)
+	{
+		Assert.DoesNotContain(lines, line => line.StartsWith("error"));
+		Assert.Equal(new[] { "gameOverImage sprite GameOver/" + number }, lines.Where(line => line.StartsWith("gameOverImage")));
+		Assert.DoesNotContain("show clearPanel", lines);
 	}
 
 	public void Dispose()
