@@ -13,11 +13,19 @@ using Xunit;
 public abstract class SceneTest : IDisposable
 {
 	readonly string data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+	readonly string lang = Environment.GetEnvironmentVariable("LANG");
 	protected readonly ScenePlayer player = new ScenePlayer();
 
 	protected SceneTest()
 	{
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", data);
+		Engine.Reset();
+	}
+
+	/// <summary>Starts the engine afresh on a machine of that language (LANG).</summary>
+	protected static void UseLanguage(string language)
+	{
+		Environment.SetEnvironmentVariable("LANG", language);
 		Engine.Reset();
 	}
 
@@ -46,6 +54,9 @@ public abstract class SceneTest : IDisposable
 
 	public void Dispose()
 	{
+		Environment.SetEnvironmentVariable("LANG", lang);
+		Environment.SetEnvironmentVariable("RESOURCES_PATH", null);
+		Screen.SetResolution(1080, 1920, true);
 		Engine.Reset();
 		if (Directory.Exists(data))
 		{
