@@ -107,8 +107,7 @@ public static class LeanTween
 	{
 		Transform t = gameObject.transform;
 		Vector3 start = default(Vector3);
-		return Add(gameObject, 0f, 1f, time, () => { start = t.localPosition; return 0f; }, k =>
-			t.localPosition = new Vector3(start.x + (to.x - start.x) * k, start.y + (to.y - start.y) * k, start.z + (to.z - start.z) * k));
+		return Add(gameObject, 0f, 1f, time, () => { start = t.localPosition; return 0f; }, k => t.localPosition = Lerp(start, to, k));
 	}
 
 	public static LTDescr rotateZ(GameObject gameObject, float to, float time)
@@ -121,8 +120,12 @@ public static class LeanTween
 	{
 		Transform t = gameObject.transform;
 		Vector3 start = default(Vector3);
-		return Add(gameObject, 0f, 1f, time, () => { start = t.localEulerAngles; return 0f; }, k =>
-			t.localEulerAngles = new Vector3(start.x + (to.x - start.x) * k, start.y + (to.y - start.y) * k, start.z + (to.z - start.z) * k));
+		return Add(gameObject, 0f, 1f, time, () => { start = t.localEulerAngles; return 0f; }, k => t.localEulerAngles = Lerp(start, to, k));
+	}
+
+	static Vector3 Lerp(Vector3 from, Vector3 to, float k)
+	{
+		return new Vector3(from.x + (to.x - from.x) * k, from.y + (to.y - from.y) * k, from.z + (to.z - from.z) * k);
 	}
 
 	/// <summary>Called by the engine stand-in once a frame.</summary>

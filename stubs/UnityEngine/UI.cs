@@ -2,10 +2,25 @@
 // what they show is reported to the host.
 namespace UnityEngine.UI
 {
-	public class Image : Behaviour
+	/// <summary>What Image and Text share: their tint.</summary>
+	public class Graphic : Behaviour
+	{
+		Color tint = new Color(1f, 1f, 1f, 1f);
+
+		public Color color
+		{
+			get { return tint; }
+			set
+			{
+				Engine.Report(name + " color", tint.Values(), value.Values());
+				tint = value;
+			}
+		}
+	}
+
+	public class Image : Graphic
 	{
 		Sprite shown;
-		Color tint = new Color(1f, 1f, 1f, 1f);
 
 		public Sprite sprite
 		{
@@ -20,16 +35,6 @@ namespace UnityEngine.UI
 			}
 		}
 
-		public Color color
-		{
-			get { return tint; }
-			set
-			{
-				Engine.Report(name + " color", tint.Values(), value.Values());
-				tint = value;
-			}
-		}
-
 		public bool raycastTarget { get; set; } = true;
 
 		/// <summary>The placeholder art has no size of its own.</summary>
@@ -38,10 +43,9 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Text : Behaviour
+	public class Text : Graphic
 	{
 		string shown = "";
-		Color tint = new Color(0f, 0f, 0f, 1f);
 
 		public string text
 		{
@@ -53,16 +57,6 @@ namespace UnityEngine.UI
 					Engine.Report(name + " text", name + " text " + (value ?? "").Replace("\n", "\\n"));
 				}
 				shown = value;
-			}
-		}
-
-		public Color color
-		{
-			get { return tint; }
-			set
-			{
-				Engine.Report(name + " color", tint.Values(), value.Values());
-				tint = value;
 			}
 		}
 	}
