@@ -62,7 +62,10 @@ namespace UnityEngine
 			get { return frame * (double)FrameTime; }
 		}
 
-		/// <summary>Drops every object, coroutine, tween and pending change, and starts time at zero.</summary>
+		/// <summary>
+		/// Drops every object, coroutine, tween and pending change, and starts time at zero: a new run,
+		/// which reads its saved data and languages again.
+		/// </summary>
 		public static void Reset()
 		{
 			foreach (GameObject go in Live())
@@ -76,6 +79,7 @@ namespace UnityEngine
 			frame = 0;
 			Loading = false;
 			I2.Loc.LocalizationManager.Reset();
+			PlayerPrefs.Reload();
 		}
 
 		/// <summary>Objects made until EndScene have their fields set by the host before any Awake.</summary>

@@ -91,6 +91,12 @@ namespace UnityEngine
 			}
 		}
 
+		/// <summary>For the engine stand-in's reset: the next read comes from the file, as in a new run.</summary>
+		internal static void Reload()
+		{
+			values = null;
+		}
+
 		static void Save()
 		{
 			Directory.CreateDirectory(Path.GetDirectoryName(loadedFrom));
