@@ -151,8 +151,7 @@ public sealed class ScenePlayer
 			}
 		}
 		// The inventory is empty when a scene starts.
-		ItemManager items = (ItemManager)holders[typeof(ItemManager)];
-		foreach (GameObject slot in new[] { items.item1, items.item2, items.item3, items.item4, items.item5 })
+		foreach (GameObject slot in Slots((ItemManager)holders[typeof(ItemManager)]))
 		{
 			slot.SetActive(false);
 		}
@@ -386,7 +385,7 @@ public sealed class ScenePlayer
 	string Drop(string tag, string targetName)
 	{
 		ItemManager items = UnityEngine.Object.FindObjectOfType<ItemManager>();
-		GameObject slot = new[] { items.item1, items.item2, items.item3, items.item4, items.item5 }.FirstOrDefault(s => s.activeSelf && s.tag == tag);
+		GameObject slot = Slots(items).FirstOrDefault(s => s.activeSelf && s.tag == tag);
 		if (slot == null)
 		{
 			return "no slot holds " + tag;
@@ -394,6 +393,11 @@ public sealed class ScenePlayer
 		GameObject target = named.TryGetValue(targetName, out GameObject go) ? go : GameObject.Find(targetName) ?? new GameObject(targetName);
 		items.GetComponent<ActionManager>().OnItemDrop(slot, target);
 		return null;
+	}
+
+	static GameObject[] Slots(ItemManager items)
+	{
+		return new[] { items.item1, items.item2, items.item3, items.item4, items.item5 };
 	}
 
 	/// <summary>Begins a drag on the object, drags it to the point and ends it.</summary>

@@ -69,10 +69,6 @@ namespace UnityEngine
 			{
 				Engine.DestroyComponent(c);
 			}
-			else if (obj is object)
-			{
-				obj.destroyed = true;
-			}
 		}
 
 		public static void DontDestroyOnLoad(Object target)
