@@ -363,7 +363,7 @@ public sealed class ScenePlayer
 	{
 		int dot = what.LastIndexOf('.');
 		string methodName = what.Substring(dot + 1);
-		GameObject on = dot < 0 ? loaded.gameObject : (named.TryGetValue(what.Substring(0, dot), out GameObject go) ? go : GameObject.Find(what.Substring(0, dot)));
+		GameObject on = dot < 0 ? loaded.gameObject : Named(what.Substring(0, dot));
 		if (on == null)
 		{
 			return "no object " + what.Substring(0, dot);
@@ -390,9 +390,15 @@ public sealed class ScenePlayer
 		{
 			return "no slot holds " + tag;
 		}
-		GameObject target = named.TryGetValue(targetName, out GameObject go) ? go : GameObject.Find(targetName) ?? new GameObject(targetName);
+		GameObject target = Named(targetName) ?? new GameObject(targetName);
 		items.GetComponent<ActionManager>().OnItemDrop(slot, target);
 		return null;
+	}
+
+	/// <summary>An object that the scene was built with, hidden or not, else an active one of that name.</summary>
+	GameObject Named(string name)
+	{
+		return named.TryGetValue(name, out GameObject go) ? go : GameObject.Find(name);
 	}
 
 	static GameObject[] Slots(ItemManager items)
@@ -403,7 +409,7 @@ public sealed class ScenePlayer
 	/// <summary>Begins a drag on the object, drags it to the point and ends it.</summary>
 	string Drag(string objectName, Vector2 to)
 	{
-		GameObject go = named.TryGetValue(objectName, out GameObject found) ? found : GameObject.Find(objectName);
+		GameObject go = Named(objectName);
 		if (go == null)
 		{
 			return "no object " + objectName;

@@ -11,7 +11,7 @@ namespace UnityEngine
 		public void Play()
 		{
 			isPlaying = true;
-			Engine.Report("sound", "sound " + (clip == null ? "none" : clip.name) + (loop ? " (loop)" : ""));
+			Engine.Report("sound " + (clip == null ? "none" : clip.name) + (loop ? " (loop)" : ""));
 		}
 
 		public void Stop()
@@ -19,7 +19,7 @@ namespace UnityEngine
 			if (isPlaying)
 			{
 				isPlaying = false;
-				Engine.Report("sound", "sound stop");
+				Engine.Report("sound stop");
 			}
 		}
 	}

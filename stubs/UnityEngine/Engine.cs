@@ -177,12 +177,12 @@ namespace UnityEngine
 			}
 			MethodBase site = e.TargetSite;
 			string where = site == null ? "" : " in " + site.DeclaringType?.Name + "." + site.Name;
-			Report("error", "error " + e.GetType().Name + where + ": " + e.Message);
+			Report("error " + e.GetType().Name + where + ": " + e.Message);
 		}
 
 		internal static GameObject[] Live()
 		{
-			return objects.Where(go => !go.destroyed).ToArray();
+			return objects.ToArray();
 		}
 
 		internal static void Register(GameObject go)
@@ -190,11 +190,11 @@ namespace UnityEngine
 			objects.Add(go);
 		}
 
-		internal static void Report(string key, string text)
+		internal static void Report(string text)
 		{
 			if (!Loading)
 			{
-				changes.Add(new Change { Key = key, Text = text });
+				changes.Add(new Change { Text = text });
 			}
 		}
 
@@ -397,7 +397,7 @@ namespace UnityEngine
 		/// <summary>Clears the scene but for the objects kept with DontDestroyOnLoad.</summary>
 		internal static void LoadScene(string sceneName)
 		{
-			Report("scene", "scene " + sceneName);
+			Report("scene " + sceneName);
 			foreach (GameObject go in Live())
 			{
 				if (!go.keptOnLoad)

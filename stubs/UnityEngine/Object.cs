@@ -80,7 +80,7 @@ namespace UnityEngine
 		public static Object FindObjectOfType(Type type)
 		{
 			return Engine.Live().Where(go => go.activeInHierarchy).SelectMany(go => go.components)
-				.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+				.FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public static T FindObjectOfType<T>() where T : Object
@@ -138,7 +138,7 @@ namespace UnityEngine
 				return;
 			}
 			active = value;
-			Engine.Report(name, value ? "show " + name : "hide " + name);
+			Engine.Report(value ? "show " + name : "hide " + name);
 			if (value)
 			{
 				foreach (MonoBehaviour b in components.OfType<MonoBehaviour>().ToArray())
@@ -161,17 +161,17 @@ namespace UnityEngine
 
 		public T GetComponent<T>()
 		{
-			return components.Where(c => !c.destroyed).OfType<T>().FirstOrDefault();
+			return components.OfType<T>().FirstOrDefault();
 		}
 
 		public Component GetComponent(Type type)
 		{
-			return components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
+			return components.FirstOrDefault(type.IsInstanceOfType);
 		}
 
 		public T[] GetComponents<T>()
 		{
-			return components.Where(c => !c.destroyed).OfType<T>().ToArray();
+			return components.OfType<T>().ToArray();
 		}
 
 		/// <summary>The stand-in has no hierarchy: an object's children are only itself.</summary>
@@ -277,7 +277,7 @@ namespace UnityEngine
 				MonoBehaviour b = this as MonoBehaviour;
 				if (b == null)
 				{
-					Engine.Report(name + " " + GetType().Name, name + " " + GetType().Name + (value ? " on" : " off"));
+					Engine.Report(name + " " + GetType().Name + (value ? " on" : " off"));
 				}
 				else if (b.awake && gameObject.activeInHierarchy)
 				{

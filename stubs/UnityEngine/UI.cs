@@ -29,7 +29,7 @@ namespace UnityEngine.UI
 			{
 				if (shown != value)
 				{
-					Engine.Report(name + " sprite", name + " sprite " + (value == null ? "none" : value.name));
+					Engine.Report(name + " sprite " + (value == null ? "none" : value.name));
 				}
 				shown = value;
 			}
@@ -54,7 +54,7 @@ namespace UnityEngine.UI
 			{
 				if (shown != value)
 				{
-					Engine.Report(name + " text", name + " text " + (value ?? "").Replace("\n", "\\n"));
+					Engine.Report(name + " text " + (value ?? "").Replace("\n", "\\n"));
 				}
 				shown = value;
 			}

@@ -146,7 +146,7 @@ namespace UnityEngine
 	{
 		public static void Log(object message)
 		{
-			Engine.Report("log", "log " + message);
+			Engine.Report("log " + message);
 		}
 	}
 
