@@ -23,6 +23,7 @@ public class GuiDebug : MonoBehaviour {
         if (debugPanel.activeSelf == false)
         {
             debugPanel.SetActive(true);
+            debugText.text = "";
             for (int i=0; i < msgList.Count; i++)
             {
                 debugText.text += msgList[i];

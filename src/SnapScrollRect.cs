@@ -15,5 +15,10 @@ public class SnapScrollRect : MonoBehaviour {
 	public void ScrollTo (int h, int v) {
 		hIndex = h;
 		content.anchoredPosition = new Vector2 (-h * Screen.width, v * Screen.height);
+		// シーンのページマーカーに知らせる
+		PageNation pageNation = FindObjectOfType<PageNation> ();
+		if (pageNation != null) {
+			pageNation.onPageScrolled ();
+		}
 	}
 }

@@ -183,7 +183,7 @@ public class Stage23Action : MonoBehaviour
 
     public void OnTapChabu()
     {
-        if(obj_otu7)
+        if(obj_otu7.activeSelf)
         {
             return;
         }

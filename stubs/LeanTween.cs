@@ -133,10 +133,24 @@ public static class LeanTween
 	{
 		foreach (LTDescr tween in tweens.ToArray())
 		{
-			if (tween.startFrame < Engine.FrameCount && !tween.Tick())
+			if (tween.startFrame < Engine.FrameCount && !Tick(tween))
 			{
 				tweens.Remove(tween);
 			}
+		}
+	}
+
+	/// <summary>As in a coroutine, an exception is reported and ends only its own tween.</summary>
+	static bool Tick(LTDescr tween)
+	{
+		try
+		{
+			return tween.Tick();
+		}
+		catch (Exception e)
+		{
+			Engine.ReportError(e);
+			return false;
 		}
 	}
 

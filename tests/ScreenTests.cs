@@ -70,7 +70,7 @@ public class ScreenTests : SceneTest
 		Color dim = new Color(0.2588235f, 0.2588235f, 0.2588235f, 0.5529412f);
 		Play("load PageNation");
 		Assert.Equal(new[] { Color(1f), dim, dim }, Markers());
-		Play("page 2; tap onPageScrolled");
+		Play("page 2");
 		Assert.Equal(new[] { dim, dim, Color(1f) }, Markers());
 	}
 

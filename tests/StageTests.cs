@@ -86,6 +86,7 @@ public class StageTests : SceneTest
 	[InlineData(21, 11, "tap OnTapLocker 1; tap OnTapRecord 1; tap onTapItemGetOk; tap OnTapRecord 3; tap onTapItemGetOk; drop item/record1 obj_tableL; drop item/record3 obj_tableR; wait 8")]
 	[InlineData(22, 12, "tap onTapYanky; wait 3")]
 	[InlineData(23, 2, "tap OnTapOtubone; wait 3")]
+	[InlineData(23, 2, "tap OnTapChabu; wait 3")]
 	[InlineData(24, 2, "tap OnTapBell; wait 4; tap onTapLockedDoor; wait 3")]
 	[InlineData(25, 14, "tap OnTapFire; wait 3")]
 	[InlineData(26, 2, "tap OnTapHammder; tap onTapItemGetOk; drop item/hammer obj_statue; wait 3")]

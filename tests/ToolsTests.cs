@@ -77,6 +77,8 @@ public class ToolsTests : SceneTest
 		Assert.Empty(Play("tap Log first; tap Log second"));
 		Assert.Equal(new[] { "show debugPanel", "debugText text first\\n", "debugText text first\\nsecond\\n" }, Play("tap onPushDebug"));
 		Assert.Equal(new[] { "hide debugPanel" }, Play("tap onPushDebug"));
+		Play("tap onPushDebug");
+		Assert.Equal("first\nsecond\n", GameObject.Find("debugText").GetComponent<Text>().text);
 	}
 
 	[Fact]

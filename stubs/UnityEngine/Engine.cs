@@ -153,7 +153,7 @@ namespace UnityEngine
 		/// <summary>Runs frames for the given number of seconds.</summary>
 		public static void Run(float seconds)
 		{
-			long frames = (long)Math.Ceiling(seconds / FrameTime - 1e-6);
+			long frames = (long)Math.Ceiling((decimal)seconds / (decimal)FrameTime);
 			for (long i = 0; i < frames; i++)
 			{
 				Frame();
