@@ -133,24 +133,11 @@ public static class LeanTween
 	{
 		foreach (LTDescr tween in tweens.ToArray())
 		{
-			if (tween.startFrame < Engine.FrameCount && !Tick(tween))
+			// As in a coroutine, an exception is reported and ends only its own tween.
+			if (tween.startFrame < Engine.FrameCount && Engine.Guard(() => tween.Tick()) is not true)
 			{
 				tweens.Remove(tween);
 			}
-		}
-	}
-
-	/// <summary>As in a coroutine, an exception is reported and ends only its own tween.</summary>
-	static bool Tick(LTDescr tween)
-	{
-		try
-		{
-			return tween.Tick();
-		}
-		catch (Exception e)
-		{
-			Engine.ReportError(e);
-			return false;
 		}
 	}
 

@@ -281,7 +281,7 @@ namespace UnityEngine
 			}
 		}
 
-		static object Guard(Func<object> call)
+		internal static object Guard(Func<object> call)
 		{
 			try
 			{
