@@ -368,7 +368,7 @@ public sealed class ScenePlayer
 		{
 			return "no object " + what.Substring(0, dot);
 		}
-		foreach (MonoBehaviour c in on.GetComponents<MonoBehaviour>())
+		foreach (MonoBehaviour c in on.GetComponents<MonoBehaviour>().OrderBy(c => c != loaded))
 		{
 			MethodInfo method = c.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
 			if (method != null)

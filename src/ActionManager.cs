@@ -15,6 +15,10 @@ public class ActionManager : MonoBehaviour {
 		actions.Add (action);
 	}
 
+	public void RemoveAction (ItemDropAction action) {
+		actions.Remove (action);
+	}
+
 	// アイテム欄のスロットがオブジェクトにドロップされた
 	public void OnItemDrop (GameObject item, GameObject target) {
 		foreach (ItemDropAction action in actions.ToArray ()) {

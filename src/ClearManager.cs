@@ -12,8 +12,9 @@ public class ClearManager : MonoBehaviour {
 	[SerializeField]
 	private Image clearImage;
 
-	// number 番のクリア画像を出して、stage をクリア済みにする
+	// number 番のクリア画像を出して、stage をクリア済みにする。クリア画面が出ていれば何もしない
 	public IEnumerator doClear (int number, int stage) {
+		if (clearPanel.activeSelf) yield break;
 		PlayerPrefs.SetInt (Const.CLEARED_SCENE_ + stage, 1);
 		clearPanel.SetActive (true);
 		clearImage.sprite = Resources.Load<Sprite> (Const.ENDING_IMAGE_PATH + number);

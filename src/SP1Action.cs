@@ -82,6 +82,10 @@ public class SP1Action : MonoBehaviour
 	// シーン遷移などで無効になった時
 	void OnDisable()
 	{
+		GameObject _managerObj = GameObject.FindGameObjectWithTag("Manager");
+		if (_managerObj != null) {
+			_managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		}
 	}
 
 	// シーン遷移後に有効になった時

@@ -46,6 +46,10 @@ public class SP_b_Action : MonoBehaviour
 	// シーン遷移などで無効になった時
 	void OnDisable()
 	{
+		GameObject _managerObj = GameObject.FindGameObjectWithTag("Manager");
+		if (_managerObj != null) {
+			_managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		}
 	}
 
 	// シーン遷移後に有効になった時

@@ -39,6 +39,10 @@ public class SP_c_Action : MonoBehaviour {
 	}
 
 	void OnDisable(){
+		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
+		if(actionManager != null){
+			actionManager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		}
 	}
 
 	void OnEnable(){

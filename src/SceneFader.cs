@@ -39,7 +39,7 @@ public class SceneFader : SingletonMonoBehaviour<SceneFader> {
     public void FadeOutWithText(GameObject objText, string scene, float time = 1f)
     {
         fadetarget.SetActive(true);
-        LeanTween.value(0f, 1f, 2f)
+        LeanTween.value(0f, 1f, time)
             .setOnUpdate((float val) =>
             {
                 fadetarget.GetComponent<Image>().color = new Color(0f, 0f, 0f, val);

@@ -69,6 +69,10 @@ public class Stage10Action : MonoBehaviour {
 	}
 
 	void OnDisable(){
+		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
+		if(actionManager != null){
+			actionManager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		}
 	}
 
 	void OnEnable(){

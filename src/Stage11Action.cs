@@ -63,6 +63,10 @@ public class Stage11Action : MonoBehaviour {
 	}
 
 	void OnDisable(){
+		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
+		if(actionManager != null){
+			actionManager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		}
 	}
 
 	void OnEnable(){

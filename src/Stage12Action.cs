@@ -105,6 +105,10 @@ public class Stage12Action : MonoBehaviour {
 	}
 	void OnDisable()
 	{
+		GameObject mano = GameObject.FindGameObjectWithTag ("Manager");
+		if (mano != null) {
+			mano.GetComponent<ActionManager>().RemoveAction (new ActionManager.ItemDropAction (ItemUseAction));
+		}
 	}
 
 	void OnEnable()
@@ -298,7 +302,7 @@ public class Stage12Action : MonoBehaviour {
 
 	IEnumerator doWater()
 	{
-		gameOverlap.SetActive (false);
+		gameOverlap.SetActive (true);
 
 		obj_player16.SetActive (true);
 		SoundControl.Instance.playSE ("s_water");

@@ -98,6 +98,10 @@ public class Stage13Action : MonoBehaviour {
 	}
 	void OnDisable()
 	{
+		GameObject mano = GameObject.FindGameObjectWithTag ("Manager");
+		if (mano != null) {
+			mano.GetComponent<ActionManager>().RemoveAction (new ActionManager.ItemDropAction (ItemUseAction));
+		}
 	}
 
 	void OnEnable()

@@ -134,6 +134,11 @@ public class Stage14Action : MonoBehaviour
 
     void OnDisable()
     {
+        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
+        if (obj != null)
+        {
+            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     void OnEnable()

@@ -130,6 +130,11 @@ public class Stage15Action : MonoBehaviour
 
     void OnDisable()
     {
+        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
+        if (obj != null)
+        {
+            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     /// <summary>

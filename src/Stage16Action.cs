@@ -70,6 +70,10 @@ public class Stage16Action : MonoBehaviour
 
 	void OnDisable ()
 	{
+		GameObject actionmanager = GameObject.FindGameObjectWithTag ("Manager");
+		if (actionmanager != null) {
+			actionmanager.GetComponent<ActionManager> ().RemoveAction (ItemUseAction);
+		}
 	}
 
 	void OnEnable ()

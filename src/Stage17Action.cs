@@ -77,6 +77,10 @@ public class Stage17Action : MonoBehaviour {
 
 	void OnDisable ()
 	{
+		GameObject actionmanager = GameObject.FindGameObjectWithTag ("Manager");
+		if (actionmanager != null) {
+			actionmanager.GetComponent<ActionManager> ().RemoveAction (ItemUseAction);
+		}
 	}
 
 	void OnEnable ()

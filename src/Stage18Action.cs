@@ -126,6 +126,11 @@ using UnityEngine.UI;
      }
 
      void OnDisable() {
+         GameObject pz = GameObject.FindGameObjectWithTag ("Manager");
+         if(pz != null){
+             ActionManager manager = pz.GetComponent<ActionManager>();
+             manager.RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+         }
      }
 
      /// <summary>
@@ -204,7 +209,7 @@ using UnityEngine.UI;
          if(!isBox2Opened){
              obj_box21.SetActive(false);
              obj_box22.SetActive(true);
-             obj_drink.SetActive(true);
+             obj_drink.SetActive(!hasDrink);
              obj_box_dummy.SetActive(true);
              isBox2Opened = true;
          }else{
@@ -374,8 +379,8 @@ using UnityEngine.UI;
          itemManager.ResetAllItemPos();
          // This runs after the picked item is already in the bar. Once both lenses and the frame
          // have been picked up, all three are removed and the 3D glasses popup opens. The glasses
-         // reach the bar when that popup's OK calls this method again. has3DGlass is set first so
-         // the second call does not combine again.
+         // reach the bar when that popup's OK calls this method again, which lowers the overlap.
+         // has3DGlass is set first so the second call does not combine again.
          if(hasBlue && hasRed && hasFrame && !has3DGlass){
              gameOverlap.SetActive(true);
              has3DGlass = true;
@@ -385,8 +390,9 @@ using UnityEngine.UI;
              deleteItem("item/frame");
              itemManager.OnTappedItem("item/3dglass");
              itemManager.getItemPopup("m105_3dglasses_pop");
+         }else{
+             gameOverlap.SetActive(false);
          }
-         gameOverlap.SetActive(false);
 
          if(itemManager.tappedItem == "item/drink") drinkManager.OnGetDrink();
      }

@@ -105,6 +105,11 @@ using UnityEngine.UI;
      }
 
      void OnDisable() {
+         GameObject pz = GameObject.FindGameObjectWithTag ("Manager");
+         if(pz != null){
+             ActionManager manager = pz.GetComponent<ActionManager>();
+             manager.RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+         }
      }
 
      /// <summary>

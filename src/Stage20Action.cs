@@ -64,6 +64,10 @@ public class Stage20Action : MonoBehaviour {
     }
 
     void OnDisable() {
+        GameObject gameManager = GameObject.FindGameObjectWithTag("Manager");
+        if(gameManager != null) {
+            gameManager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+        }
     }
 
     /// <summary>
@@ -211,7 +215,8 @@ public class Stage20Action : MonoBehaviour {
     /// <summary>
     /// Plays the whale's reaction to a fed item. The whale swaps to its second sprite, squirts and
     /// flickers, then shows the item in two alternating frames. Fish food (target 0) ends in game
-    /// over 10. Fish bone only lifts the overlap; the fish lifts it and shows the key.
+    /// over 10. Fish bone lifts the overlap and shows the key again if it was showing; the fish
+    /// lifts it and shows the key.
     /// </summary>
     IEnumerator doAnim10(string tag) {
         anim10_root.SetActive(false);
@@ -231,12 +236,13 @@ public class Stage20Action : MonoBehaviour {
             target = 2;
         }
 
-        for (int i = 0; i < 2; i++) {
+        for (int i = 0; i < 3; i++) {
             obj_anim_item1[i].SetActive (false);
             obj_anim_item2[i].SetActive (false);
         }
 
 
+        bool wasKeyShown = obj_key.activeSelf;
         obj_key.SetActive (false);
         obj_whale.SetActive (false);
         obj_whale2.SetActive (true);
@@ -297,6 +303,7 @@ public class Stage20Action : MonoBehaviour {
             StartCoroutine(gameOverManager.GetComponent<GameOverManager>().doGameOver(10, 1.0f));
         } else if (target == 1) {
 
+            obj_key.SetActive (wasKeyShown);
             gameOverlap.SetActive (false);
         } else if (target == 2) {
 

@@ -137,6 +137,10 @@ public class Stage21Action : MonoBehaviour {
 	}
 
     void OnDisable() {
+        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
+        if (managerObj != null) {
+            managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     void OnEnable() {

@@ -91,6 +91,10 @@ public class Stage22Action : MonoBehaviour {
 	}
 
     void OnDisable() {
+        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
+        if (managerObj != null) {
+            managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     /// <summary>

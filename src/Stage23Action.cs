@@ -143,6 +143,11 @@ public class Stage23Action : MonoBehaviour
 
     void OnDisable()
     {
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
+        {
+            manager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+        }
     }
 
     /// <summary>
@@ -437,8 +442,10 @@ public class Stage23Action : MonoBehaviour
             itemManager.OnTappedItem("item/juice1");
             itemManager.getItemPopup("m147_juice1_pop");
         }
-
-        gameOverlap.SetActive(false);
+        else
+        {
+            gameOverlap.SetActive(false);
+        }
     }
 
     public void OnUseJuice1()
@@ -568,7 +575,10 @@ public class Stage23Action : MonoBehaviour
         {
             StartCoroutine(doBook());
         }
-        gameOverlap.SetActive(false);
+        else
+        {
+            gameOverlap.SetActive(false);
+        }
     }
     IEnumerator doBook()
     {

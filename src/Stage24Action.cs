@@ -77,6 +77,11 @@ public class Stage24Action : MonoBehaviour
 
     void OnDisable()
     {
+        GameObject mgr = GameObject.FindGameObjectWithTag("Manager");
+        if (mgr != null)
+        {
+            mgr.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     void OnEnable()

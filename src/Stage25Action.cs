@@ -65,6 +65,11 @@ public class Stage25Action : MonoBehaviour
 
     void OnDisable()
     {
+        GameObject mgr = GameObject.FindGameObjectWithTag("Manager");
+        if (mgr != null)
+        {
+            mgr.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     void OnEnable()

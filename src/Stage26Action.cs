@@ -99,6 +99,11 @@ public class Stage26Action : MonoBehaviour {
     }
     void OnDisable()
     {
+        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
+        if(managerObj != null)
+        {
+            managerObj.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+        }
     }
     void OnEnable()
     {

@@ -83,6 +83,11 @@ public class Stage27Action : MonoBehaviour {
 
     void OnDisable()
     {
+        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
+        if (managerObj != null)
+        {
+            managerObj.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+        }
     }
     void OnEnable()
     {

@@ -51,7 +51,9 @@ public class Stage28Action : MonoBehaviour
 
     void OnDisable()
     {
-
+        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
+        if (obj != null)
+            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
     }
 
     private void OnEnable()

@@ -53,6 +53,7 @@ public class Stage29Action : MonoBehaviour
 
     [SerializeField] Sprite image_boss2 = null;
 
+    [SerializeField] Sprite itemImgKey = null;
     [SerializeField] Sprite itemImgNet = null;
     [SerializeField] Sprite itemImgFlower = null;
     [SerializeField] Sprite itemImgFlowerVase = null;
@@ -94,7 +95,9 @@ public class Stage29Action : MonoBehaviour
 
     void OnDisable()
     {
-
+        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
+        if (obj != null)
+            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
     }
 
     private void OnEnable()
@@ -462,6 +465,14 @@ public class Stage29Action : MonoBehaviour
             if (obj.activeSelf && itemManager.itemList[i] == "ITEM_NONE")
             {
                 obj.SetActive(false);
+            }
+            else if (itemManager.itemList[i] == "item/key")
+            {
+
+                obj.GetComponent<UnityEngine.UI.Image>().sprite = itemImgKey;
+                obj.tag = "item/key";
+                obj.SetActive(true);
+
             }
             else if (itemManager.itemList[i] == "item/fishingnet")
             {

@@ -113,6 +113,11 @@ public class Stage30Action : MonoBehaviour {
 
     void OnDisable()
 	{
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if( manager != null )
+		{
+			manager.GetComponent<ActionManager>().RemoveAction( new ActionManager.ItemDropAction(ItemUseAction) );
+		}
 	}
 
 	void OnEnable()
@@ -470,9 +475,10 @@ public class Stage30Action : MonoBehaviour {
             itemManager.OnTappedItem("item/rocket1");
             itemManager.getItemPopup("m191_rocket1_pop");
         }
-
-        // Lowered on both paths, including straight after the combined rocket popup is opened.
-        gameOverlap.SetActive(false);
+        else {
+            // Lowered only when no combined rocket popup was opened; that popup's OK lowers it.
+            gameOverlap.SetActive(false);
+        }
 
     }
 

@@ -88,6 +88,11 @@ public class Stage3Action : MonoBehaviour {
 
     void OnDisable()
 	{
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if( manager != null )
+		{
+			manager.GetComponent<ActionManager>().RemoveAction( new ActionManager.ItemDropAction(ItemUseAction) );
+		}
 	}
 
 	void OnEnable()

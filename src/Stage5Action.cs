@@ -83,7 +83,11 @@ public class Stage5Action : MonoBehaviour
 
     void OnDisable()
     {
-        
+        GameObject actionManagerObj = GameObject.FindGameObjectWithTag("Manager");
+        if (actionManagerObj != null)
+        {
+            actionManagerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
 
     void OnEnable()
@@ -91,8 +95,7 @@ public class Stage5Action : MonoBehaviour
         GameObject actionManagerObj = GameObject.FindGameObjectWithTag("Manager");
         if (actionManagerObj != null)
         {
-            // ItemUseAction is registered on every enable. OnDisable is empty, so nothing in this
-            // class removes the registration.
+            // ItemUseAction is registered on every enable, and OnDisable removes the registration.
             actionManagerObj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
 

@@ -85,7 +85,12 @@ public class Stage6Action : MonoBehaviour
 
     void OnDisable()
     {
-
+        GameObject FindObj = GameObject.FindGameObjectWithTag("Manager");
+        if (FindObj != null)
+        {
+            FindObj.GetComponent<ActionManager>().RemoveAction(
+            new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
     // Actionを追加
     void OnEnable()

@@ -92,7 +92,12 @@ public class Stage7Action : MonoBehaviour
 
     void OnDisable()
     {
-
+        GameObject FindObj = GameObject.FindGameObjectWithTag("Manager");
+        if (FindObj != null)
+        {
+            FindObj.GetComponent<ActionManager>().RemoveAction(
+            new ActionManager.ItemDropAction(ItemUseAction));
+        }
     }
     // Actionを追加
     void OnEnable()

@@ -79,7 +79,10 @@ public class Stage8Action : MonoBehaviour
 	}
 
 	void OnDisable(){
-
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+		}
 	}
 
 	void OnEnable(){

@@ -73,7 +73,10 @@ public class Stage9Action : MonoBehaviour
 	}
 
 	void OnDisable(){
-
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+		}
 	}
 
 	void OnEnable(){

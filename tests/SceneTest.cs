@@ -35,11 +35,11 @@ public abstract class SceneTest : IDisposable
 		return commands.Split('\n', ';').SelectMany(player.Run).ToList();
 	}
 
-	/// <summary>The stage's clear picture is shown, the stage is saved as cleared, and nothing failed.</summary>
+	/// <summary>The stage's clear picture is shown once, the stage is saved as cleared, and nothing failed.</summary>
 	protected static void AssertCleared(List<string> lines, int stage, int clear)
 	{
 		Assert.DoesNotContain(lines, line => line.StartsWith("error"));
-		Assert.Contains("clearImage sprite ClearScene/" + clear, lines);
+		Assert.Equal(new[] { "clearImage sprite ClearScene/" + clear }, lines.Where(line => line.StartsWith("clearImage")));
 		Assert.DoesNotContain(lines, line => line.StartsWith("gameOverImage"));
 		Assert.Equal(1, PlayerPrefs.GetInt(Const.CLEARED_SCENE_ + stage));
 	}

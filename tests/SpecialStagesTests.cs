@@ -25,8 +25,8 @@ public class SpecialStagesTests : SceneTest
 	}
 
 	[Theory]
-	[InlineData("SP_a_Action", "wait 13", "spb")]
-	[InlineData("SP_b_Action", "wait 24", "spc")]
+	[InlineData("SP_a_Action", "wait 16", "spb")]
+	[InlineData("SP_b_Action", "wait 27", "spc")]
 	[InlineData("SP_c_Action", "wait 10", "sp2")]
 	[InlineData("SP2Action", "tap OnTapShelfs 1; tap OnTapDriver; tap onTapItemGetOk; drop item/driver obj_breaker; tap OnTapBreaker; wait 4", "spd")]
 	[InlineData("SP_d_Action", "wait 25", "ending")]

@@ -10,6 +10,7 @@ public class StageTests : SceneTest
 	[Theory]
 	[InlineData(4, 2, "tap OnTapHera; tap onTapItemGetOk; tap OnTapRemoCon; tap onTapItemGetOk; drop item/hera obj_tennin; drop item/remocon obj_fan; wait 4; tap onTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapDoor")]
 	[InlineData(5, 1, "tap OnTapRemoCon; tap onTapItemGetOk; drop item/remocon obj_fan; tap onTapDoor; tap onTapDoor")]
+	[InlineData(5, 1, "tap OnTapRemoCon; tap onTapItemGetOk; tap set_enabled false; tap set_enabled true; drop item/remocon obj_fan; tap onTapDoor; tap onTapDoor")]
 	[InlineData(6, 3, "tap OnTapPaper2; tap onTapItemGetOk; tap OnTapPaper3; tap onTapItemGetOk; drop item/paper1 obj_yagi; wait 3; drop item/paper2 obj_yagi; wait 3; tap onTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapDoor")]
 	[InlineData(7, 1, "tap OnTapLocker; tap OnTapCoin; tap onTapItemGetOk; drop item/coin obj_box; tap OnTapHira; wait 2; tap onTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapDoor")]
 	[InlineData(8, 1, "tap OnTapSink; tap OnTapNekocan; tap onTapItemGetOk; tap OnTapNekojarasi; tap onTapItemGetOk; drop item/nekojarasi obj_boss; drop item/nekocan obj_bowl; page 0; page 1; tap onTapDoor; tap onTapDoor")]
@@ -29,9 +30,10 @@ public class StageTests : SceneTest
 	[InlineData(24, 14, "tap OnTapBell; wait 4; tap OnTapShelfs 2; tap OnTapScissor; tap onTapItemGetOk; drop item/scissor obj_rope; tap OnTapRope; tap onTapItemGetOk; tap OnTapWindow; drop item/rope obj_window; wait 4")]
 	[InlineData(25, 15, "tap OnTapSnowMan; tap onTapItemGetOk; drop item/snowman obj_fire; wait 2; tap OnTapBucket; tap onTapItemGetOk; drop item/bucket1 obj_watersupply; wait 1; tap onTapItemGetOk; drop item/bucket2 obj_fire; wait 4; page 0; page 2; tap OnTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapLockedDoor")]
 	[InlineData(26, 16, "tap OnTapTobacco; tap onTapItemGetOk; drop item/tobacco obj_boss; wait 2; tap OnTapBox; wait 4; tap OnTapHole; wait 2")]
-	[InlineData(27, 1, "tap OnTapShelfs 2; tap OnTapBook; tap onTapItemGetOk; tap OnTapOpenedShelf; drop item/book obj_yanky; tap OnTapZabuA 0; tap onTapItemGetOk; tap OnTapZabuA 1; tap onTapItemGetOk; tap OnTapBanana; tap onTapItemGetOk; drop item/banana obj_hira; wait 1; tap OnTapZabuB; tap onTapItemGetOk; drop item/zabuton1 obj_boss; drop item/zabuton2 obj_boss; drop item/zabuton3 obj_boss; wait 4; tap OnTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapLockedDoor")]
+	[InlineData(27, 1, "tap OnTapShelfs 2; tap OnTapBook; tap onTapItemGetOk; tap OnTapOpenedShelf; drop item/book obj_yanky; tap OnTapZabuA 0; tap onTapItemGetOk; tap OnTapZabuA 1; tap onTapItemGetOk; tap OnTapBanana; tap onTapItemGetOk; drop item/banana obj_hira; wait 1; tap OnTapZabuB; tap onTapItemGetOk; drop item/zabuton1 obj_boss; drop item/zabuton2 obj_boss; drop item/zabuton3 obj_boss; wait 4; tap OnTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapLockedDoor; tap onTapLockedDoor")]
 	[InlineData(28, 1, "tap OnTapLamp 1; tap OnTapLamp 2; tap OnTapLamp 2; tap OnTapButton; tap OnTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapLockedDoor")]
 	[InlineData(29, 1, "tap OnTapLocker; tap OnTapNet; tap onTapItemGetOk; tap OnTapShelfs 2; tap OnTapFlowerVase; tap onTapItemGetOk; tap OnTapOpenedShelf; tap OnTapShelfs 1; tap OnTapFlower; tap onTapItemGetOk; tap OnTapOpenedShelf; drop item/vase obj_stand; drop item/flower obj_stand_vase; wait 5; drop item/fishingnet obj_stand_bee; tap onTapDoor; tap onTapDoor")]
+	[InlineData(29, 13, "tap OnTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapLockedDoor")]
 	[InlineData(30, 17, "tap OnTapSpaceSuit; tap onTapItemGetOk; tap OnTapRocket2; tap onTapItemGetOk; tap OnTapLocker; tap OnTapRocket3; tap onTapItemGetOk; tap OnTapBox1; tap OnTapRocket4; tap onTapItemGetOk; tap OnTapBox3; tap OnTapRocket5; tap onTapItemGetOk; tap onTapItemGetOk; drop item/rocket1 obj_stage; drop item/spacesuit obj_rocket1; wait 12")]
 	public void ClearPathReachesTheStagesClear(int stage, int clear, string path)
 	{
@@ -52,7 +54,7 @@ public class StageTests : SceneTest
 		AssertCleared(lines, 13, 6);
 	}
 
-	/// <summary>The whale eats the fish and the key shows, as the stage's hint says.</summary>
+	/// <summary>The whale eats the fish and the key shows, as the stage's hint says; a fish bone fed after it leaves the key there.</summary>
 	[Fact]
 	public void Stage20TheFishFedToTheWhaleShowsTheKey()
 	{
@@ -60,8 +62,18 @@ public class StageTests : SceneTest
 		Assert.Equal("show obj_key", lines[lines.Count - 2]);
 		Assert.Equal("hide gameOverlap", lines[lines.Count - 1]);
 
+		lines = Play("tap OnTapLocker 0; tap OnTapFishBone; tap onTapItemGetOk; drop item/fishbone obj_whale; wait 3");
+		Assert.Equal("show obj_key", lines[lines.Count - 2]);
+
 		lines.AddRange(Play("tap OnTapKey; tap onTapItemGetOk; drop item/key Image_door; tap onTapLockedDoor"));
 		AssertCleared(lines, 20, 10);
+	}
+
+	[Fact]
+	public void Stage18TheDrinkTakenDoesNotShowWhenTheBoxOpensAgain()
+	{
+		Play("select 18; load Stage18Action; tap OnTapBox2; tap OnTapDrink; tap onTapItemGetOk; tap OnTapBox2");
+		Assert.DoesNotContain("show obj_drink", Play("tap OnTapBox2"));
 	}
 
 	[Theory]
