@@ -25,7 +25,7 @@ public class ItemCollectRate : MonoBehaviour
     private void OnEnable()
     {
         // Items are out of 32, e.g. 16 gives 50%, and 31 gives 96.875 truncated to 96.
-        float ret = (float)itemManager.getItemCount()/ 32f * 100f;
+        float ret = (float)itemManager.getItemCount()/ Const.ITEM_MAX * 100f;
 
         int per = (int)ret;
         // Keeps the shown value within 0 to 100.
