@@ -21,11 +21,11 @@ public class SafeArea : MonoBehaviour
 		// shifted.
 		if (ratio < 0.4736842f) 
 		{
-			float y = (float)157.0f;
+			float y = 157.0f;
 			// Converts 157 screen pixels into canvas units; with a reference height of 1334 on a
 			// 2436-pixel screen, the shift is about 86.
 			y *= parentCanvas.referenceResolution.y / Screen.height;
-			var pos = (Vector3)GetComponent<RectTransform>().anchoredPosition;
+			var pos = GetComponent<RectTransform>().anchoredPosition;
 			pos.y -= y;
 			GetComponent<RectTransform>().anchoredPosition = pos;
 		}

@@ -28,7 +28,7 @@ public class SafeAreaItems : MonoBehaviour
 			// Scales by the reference height over the screen height, assuming the canvas height
 			// maps to Screen.height; a negative offset reduces the 72-pixel base shift.
 			y *= parentCanvas.referenceResolution.y / Screen.height;
-			var pos = (Vector3)GetComponent<RectTransform>().anchoredPosition;
+			var pos = GetComponent<RectTransform>().anchoredPosition;
 			pos.y -= y;
 			GetComponent<RectTransform>().anchoredPosition = pos;
 		}
