@@ -70,10 +70,7 @@ namespace Com.PELRIREL.GameDefs
 		/// </summary>
 		StartLoginTimeInSeconds = 0x2000,
 		/// <summary>
-		/// Each field is its own bit, so several changes can be OR'd into one request value. For
-		/// example, Coins | Diamonds gives 0x3, and Undefined (0) means nothing changed. This entry
-		/// has no doc comment. The values keep doubling, so a new field must use the next free bit,
-		/// 0x4000000.
+		/// 初回ログイン秒数
 		/// </summary>
 		FirstLoginTimeInSeconds = 0x4000,
 		/// <summary>
