@@ -82,9 +82,9 @@ public class SP1Action : MonoBehaviour
 	// シーン遷移などで無効になった時
 	void OnDisable()
 	{
-		GameObject _managerObj = GameObject.FindGameObjectWithTag("Manager");
-		if (_managerObj != null) {
-			_managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 	}
 
@@ -92,10 +92,10 @@ public class SP1Action : MonoBehaviour
 	void OnEnable()
 	{
 		// ManagerにActingActionを登録
-		GameObject _managerObj = GameObject.FindGameObjectWithTag("Manager");
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
 		// Without an object tagged Manager, item drops are never routed to ItemUseAction.
-		if (_managerObj != null) {
-			_managerObj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 
 		BgmManager.Instance.StopImmediately();
@@ -309,15 +309,15 @@ public class SP1Action : MonoBehaviour
 
 	private void addItem (string item)
 	{
-		bool isOk = false;
+		bool added = false;
 		for (var i = 0; i < itemManager.itemList.Count; i++) {
 			if(itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")  {
 				itemManager.itemList[i] = item;
-				isOk = true;
+				added = true;
 				break;
 			}
 		}
-		if (!isOk) {
+		if (!added) {
 			itemManager.itemList.Add(item);
 		}
 		ResetItemList ();

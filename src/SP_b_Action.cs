@@ -46,9 +46,9 @@ public class SP_b_Action : MonoBehaviour
 	// シーン遷移などで無効になった時
 	void OnDisable()
 	{
-		GameObject _managerObj = GameObject.FindGameObjectWithTag("Manager");
-		if (_managerObj != null) {
-			_managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 	}
 
@@ -56,9 +56,9 @@ public class SP_b_Action : MonoBehaviour
 	void OnEnable()
 	{
 		// ManagerにActingActionを登録
-		GameObject _managerObj = GameObject.FindGameObjectWithTag("Manager");
-		if (_managerObj != null) {
-			_managerObj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 
 		// Runs immediately on enable with no player input.
@@ -154,16 +154,16 @@ public class SP_b_Action : MonoBehaviour
 
 	private void addItem (string item)
 	{
-		bool isOk = false;
+		bool added = false;
 		// Reuses the first ITEM_NONE slot before appending, keeping slot order stable.
 		for (var i = 0; i < itemManager.itemList.Count; i++) {
 			if(itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")  {
 				itemManager.itemList[i] = item;
-				isOk = true;
+				added = true;
 				break;
 			}
 		}
-		if (!isOk) {
+		if (!added) {
 			itemManager.itemList.Add(item);
 		}
 		ResetItemList ();

@@ -39,23 +39,23 @@ public class SP_d_Action : MonoBehaviour {
 	{
 		//シーンをまたぐ共通の変数を管理するクラスを呼ぶ
 		if(StageManager.Instance == null){
-			GameObject manager = new GameObject("StageManager");
-			manager.AddComponent<StageManager>();
+			GameObject obj = new GameObject("StageManager");
+			obj.AddComponent<StageManager>();
 		}
 	}
 
 	void OnDisable(){
-		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
-		if(actionManager != null){
-			actionManager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if(manager != null){
+			manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 	}
 
 	void OnEnable(){
 
-		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
-		if(actionManager != null){
-			actionManager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if(manager != null){
+			manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 
 		// The looping typing sound starts here and is stopped by doSpD after its first 1s wait.
@@ -183,16 +183,16 @@ public class SP_d_Action : MonoBehaviour {
 
 	//指定のオブジェクトをアイテムリストにアイテムを追加する
 	void addItem(string item){
-		bool add_list = false;
+		bool added = false;
 		for(int i = 0; i<itemManager.itemList.Count; i++){
 			if(itemManager.itemList[i]!=null&&itemManager.itemList[i] == "ITEM_NONE"){
 				itemManager.itemList[i] = item;
-				add_list = true;
+				added = true;
 				break;
 			}
 		}
 
-		if(!add_list){
+		if(!added){
 			itemManager.itemList.Add(item);
 		}
 

@@ -57,23 +57,23 @@ public class Stage11Action : MonoBehaviour {
 	{
 		//シーンをまたぐ共通の変数を管理するクラスを呼ぶ
 		if(StageManager.Instance == null){
-			GameObject manager = new GameObject("StageManager");
-			manager.AddComponent<StageManager>();
+			GameObject obj = new GameObject("StageManager");
+			obj.AddComponent<StageManager>();
 		}
 	}
 
 	void OnDisable(){
-		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
-		if(actionManager != null){
-			actionManager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if(manager != null){
+			manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 	}
 
 	void OnEnable(){
 		
-		GameObject actionManager = GameObject.FindGameObjectWithTag("Manager");
-		if(actionManager != null){
-			actionManager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+		if(manager != null){
+			manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
 		}
 
 	}
@@ -322,16 +322,16 @@ public class Stage11Action : MonoBehaviour {
 	void addItem(string item){
 		// The first "ITEM_NONE" slot is filled before the list grows. For example, ["ITEM_NONE"]
 		// plus "item/dango" gives ["item/dango"].
-		bool add_list = false;
+		bool added = false;
 		for(int i = 0; i<itemManager.itemList.Count; i++){
 			if(itemManager.itemList[i]!=null&&itemManager.itemList[i] == "ITEM_NONE"){
 				itemManager.itemList[i] = item;
-				add_list = true;
+				added = true;
 				break;
 			}
 		}
 
-		if(!add_list){
+		if(!added){
 			itemManager.itemList.Add(item);
 		}
 

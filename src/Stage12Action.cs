@@ -98,25 +98,25 @@ public class Stage12Action : MonoBehaviour {
 		// be read when the stage clears.
 		if(SingletonMonoBehaviour<StageManager>.Instance == null)
 		{
-			GameObject go = new GameObject ("StageManager");
-			go.AddComponent<StageManager> ();
+			GameObject obj = new GameObject ("StageManager");
+			obj.AddComponent<StageManager> ();
 		}
 
 	}
 	void OnDisable()
 	{
-		GameObject mano = GameObject.FindGameObjectWithTag ("Manager");
-		if (mano != null) {
-			mano.GetComponent<ActionManager>().RemoveAction (new ActionManager.ItemDropAction (ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().RemoveAction (new ActionManager.ItemDropAction (ItemUseAction));
 		}
 	}
 
 	void OnEnable()
 	{
-		GameObject mano = GameObject.FindGameObjectWithTag ("Manager");
-		if (mano != null) {
+		GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+		if (manager != null) {
 			// Without this registration, items dropped on scene objects never reach ItemUseAction.
-			mano.GetComponent<ActionManager>().AddAction (new ActionManager.ItemDropAction (ItemUseAction));
+			manager.GetComponent<ActionManager>().AddAction (new ActionManager.ItemDropAction (ItemUseAction));
 		}
 	}
 
@@ -401,7 +401,7 @@ public class Stage12Action : MonoBehaviour {
 
 	void addItem(string item)
 	{
-		bool isAdded = false;
+		bool added = false;
 		for (var i = 0; i < itemManager.itemList.Count; i++) {
 			// Fills the first "ITEM_NONE" slot and skips null entries. The list grows only when no
 			// empty slot exists. For example, ["item/key","ITEM_NONE"] plus "item/water" gives
@@ -409,12 +409,12 @@ public class Stage12Action : MonoBehaviour {
 			if (itemManager.itemList [i] != null) {
 				if (itemManager.itemList [i] == "ITEM_NONE") {
 					itemManager.itemList [i] = item;
-					isAdded = true;
+					added = true;
 					break;
 				}
 			}
 		}
-		if (!isAdded) {
+		if (!added) {
 			itemManager.itemList.Add (item);
 		}
 		ResetItemList ();

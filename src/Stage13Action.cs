@@ -91,24 +91,24 @@ public class Stage13Action : MonoBehaviour {
 	{
 		if(SingletonMonoBehaviour<StageManager>.Instance == null)
 		{
-			GameObject go = new GameObject ("StageManager");
-			go.AddComponent<StageManager> ();
+			GameObject obj = new GameObject ("StageManager");
+			obj.AddComponent<StageManager> ();
 		}
 
 	}
 	void OnDisable()
 	{
-		GameObject mano = GameObject.FindGameObjectWithTag ("Manager");
-		if (mano != null) {
-			mano.GetComponent<ActionManager>().RemoveAction (new ActionManager.ItemDropAction (ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().RemoveAction (new ActionManager.ItemDropAction (ItemUseAction));
 		}
 	}
 
 	void OnEnable()
 	{
-		GameObject mano = GameObject.FindGameObjectWithTag ("Manager");
-		if (mano != null) {
-			mano.GetComponent<ActionManager>().AddAction (new ActionManager.ItemDropAction (ItemUseAction));
+		GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager>().AddAction (new ActionManager.ItemDropAction (ItemUseAction));
 		}
 	}
 
@@ -321,18 +321,18 @@ public class Stage13Action : MonoBehaviour {
 
 	void addItem(string item)
 	{
-		bool isAdded = false;
+		bool added = false;
 		// Fills the first "ITEM_NONE" slot and appends only when none is free.
 		for (var i = 0; i < itemManager.itemList.Count; i++) {
 			if (itemManager.itemList [i] != null) {
 				if (itemManager.itemList [i] == "ITEM_NONE") {
 					itemManager.itemList [i] = item;
-					isAdded = true;
+					added = true;
 					break;
 				}
 			}
 		}
-		if (!isAdded) {
+		if (!added) {
 			itemManager.itemList.Add (item);
 		}
 		ResetItemList ();

@@ -127,17 +127,17 @@ public class Stage14Action : MonoBehaviour
         // StageManager を作成
         if (SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject gameObject = new GameObject("StageManager");
-            gameObject.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
     void OnDisable()
     {
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -145,10 +145,10 @@ public class Stage14Action : MonoBehaviour
     {
         // Registers ItemUseAction on every enable. Without an object tagged "Manager", item drops
         // never reach this stage.
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            obj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -520,7 +520,7 @@ public class Stage14Action : MonoBehaviour
     void addItem(string item)
     {
 
-        bool isInserted = false;
+        bool added = false;
 
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
@@ -529,13 +529,13 @@ public class Stage14Action : MonoBehaviour
                 if (itemManager.itemList[i] == "ITEM_NONE")
                 {
                     itemManager.itemList[i] = item;
-                    isInserted = true;
+                    added = true;
                     break;
                 }
             }
         }
 
-        if (!isInserted)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

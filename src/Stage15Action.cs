@@ -123,17 +123,17 @@ public class Stage15Action : MonoBehaviour
         // StageManager を作成
         if (SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject gameObject = new GameObject("StageManager");
-            gameObject.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
     void OnDisable()
     {
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -142,10 +142,10 @@ public class Stage15Action : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            obj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -438,7 +438,7 @@ public class Stage15Action : MonoBehaviour
     void addItem(string item)
     {
 
-        bool isInserted = false;
+        bool added = false;
 
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
@@ -447,13 +447,13 @@ public class Stage15Action : MonoBehaviour
                 if (itemManager.itemList[i] == "ITEM_NONE")
                 {
                     itemManager.itemList[i] = item;
-                    isInserted = true;
+                    added = true;
                     break;
                 }
             }
         }
 
-        if (!isInserted)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

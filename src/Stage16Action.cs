@@ -63,16 +63,16 @@ public class Stage16Action : MonoBehaviour
 	/// </summary>
 	public void Awake(){
 		if (SingletonMonoBehaviour<StageManager>.Instance == null) {
-			GameObject sManager = new GameObject("StageManager");
-			sManager.AddComponent<StageManager>();
+			GameObject obj = new GameObject("StageManager");
+			obj.AddComponent<StageManager>();
 		}
 	}
 
 	void OnDisable ()
 	{
-		GameObject actionmanager = GameObject.FindGameObjectWithTag ("Manager");
-		if (actionmanager != null) {
-			actionmanager.GetComponent<ActionManager> ().RemoveAction (ItemUseAction);
+		GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+		if (manager != null) {
+			manager.GetComponent<ActionManager> ().RemoveAction (ItemUseAction);
 		}
 	}
 
@@ -80,10 +80,10 @@ public class Stage16Action : MonoBehaviour
 	{
 		// Items dropped on scene objects reach ItemUseAction only if an object tagged "Manager"
 		// exists when this enables.
-		GameObject actionmanager = GameObject.FindGameObjectWithTag ("Manager");
+		GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
 
-		if (actionmanager != null) {
-			actionmanager.GetComponent<ActionManager> ().AddAction (ItemUseAction);
+		if (manager != null) {
+			manager.GetComponent<ActionManager> ().AddAction (ItemUseAction);
 		}
 	}
 
@@ -306,17 +306,17 @@ public class Stage16Action : MonoBehaviour
 	/// Example: ["item/orange","ITEM_NONE"] plus the remote gives ["item/orange","item/remocon2"].
 	/// </summary>
 	private void addItem(string item){
-		bool flag = false;
+		bool added = false;
 		for(int i=0;i<itemManager.itemList.Count;i++){
 			if(itemManager.itemList[i] != null){
 				if(itemManager.itemList[i] == "ITEM_NONE"){
 					itemManager.itemList[i] = item;
-					flag = true;
+					added = true;
 					break;
 				}
 			}
 		}
-		if(!flag){
+		if(!added){
 			itemManager.itemList.Add(item);
 		}
 		ResetItemList();

@@ -120,16 +120,15 @@ using UnityEngine.UI;
      /// </summary>
      public void Awake(){
          if(SingletonMonoBehaviour<StageManager>.Instance == null){
-             var g = new GameObject("StageManager");
-             g.AddComponent<StageManager>();
+             var obj = new GameObject("StageManager");
+             obj.AddComponent<StageManager>();
          }
      }
 
      void OnDisable() {
-         GameObject pz = GameObject.FindGameObjectWithTag ("Manager");
-         if(pz != null){
-             ActionManager manager = pz.GetComponent<ActionManager>();
-             manager.RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+         GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+         if(manager != null){
+             manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
          }
      }
 
@@ -139,10 +138,9 @@ using UnityEngine.UI;
      /// </summary>
      void OnEnable()
      {
-         GameObject pz = GameObject.FindGameObjectWithTag ("Manager");
-         if(pz != null){
-             ActionManager manager = pz.GetComponent<ActionManager>();
-             manager.AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+         GameObject manager = GameObject.FindGameObjectWithTag ("Manager");
+         if(manager != null){
+             manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
          }
          drinkManager.HidePanel();
      }
@@ -464,15 +462,15 @@ using UnityEngine.UI;
      /// is free, the item is appended.
      /// </summary>
      private void addItem(string item){
-         bool isRegist = false;
+         bool added = false;
          for(int i=0; i < itemManager.itemList.Count; i++){
              if(itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE"){
                  itemManager.itemList[i] = item;
-                 isRegist = true;
+                 added = true;
                  break;
              }
          }
-         if(!isRegist){
+         if(!added){
              itemManager.itemList.Add(item);
          }
          ResetItemList();

@@ -58,15 +58,15 @@ public class Stage20Action : MonoBehaviour {
     /// </summary>
     public void Awake() {
         if (SingletonMonoBehaviour<StageManager>.Instance == null) {
-            GameObject stageManagerObj = new GameObject("StageManager");
-            stageManagerObj.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
     void OnDisable() {
-        GameObject gameManager = GameObject.FindGameObjectWithTag("Manager");
-        if(gameManager != null) {
-            gameManager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if(manager != null) {
+            manager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
         }
     }
 
@@ -75,9 +75,9 @@ public class Stage20Action : MonoBehaviour {
     /// stage is not routed here.
     /// </summary>
     void OnEnable() {
-        GameObject gameManager = GameObject.FindGameObjectWithTag("Manager");
-        if(gameManager != null) {
-            gameManager.GetComponent<ActionManager>().AddAction(ItemUseAction);
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if(manager != null) {
+            manager.GetComponent<ActionManager>().AddAction(ItemUseAction);
         }
     }
 
@@ -431,15 +431,15 @@ public class Stage20Action : MonoBehaviour {
     /// free.
     /// </summary>
     void addItem(string item) {
-        bool flag = false;
+        bool added = false;
         for (int i = 0; i < itemManager.itemList.Count; i++) {
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE") {
                 itemManager.itemList[i] = item;
-                flag = true;
+                added = true;
                 break;
             }
         }
-        if (!flag) {
+        if (!added) {
             itemManager.itemList.Add(item);
         }
 

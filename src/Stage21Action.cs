@@ -137,18 +137,18 @@ public class Stage21Action : MonoBehaviour {
 	}
 
     void OnDisable() {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (managerObj != null) {
-            managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null) {
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
     void OnEnable() {
         // Item drops reach ItemUseAction only if an object tagged "Manager" with an ActionManager
         // exists when this component is enabled. Without one, dropping items does nothing.
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (managerObj != null) {
-            managerObj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));        
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null) {
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));        
         }
     }
 
@@ -470,15 +470,15 @@ public class Stage21Action : MonoBehaviour {
     /// buttons. Example: [key, ITEM_NONE, record1] plus record2 gives [key, record2, record1].
     /// </summary>
     private void addItem(string item) {
-        bool hasAdded = false;
+        bool added = false;
         for (int i = 0; i < itemManager.itemList.Count; i++) {
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE") {
                 itemManager.itemList[i] = item;
-                hasAdded = true;
+                added = true;
                 break;
             }
         }
-        if (!hasAdded) {
+        if (!added) {
             itemManager.itemList.Add(item);
         }
         ResetItemList();

@@ -91,9 +91,9 @@ public class Stage22Action : MonoBehaviour {
 	}
 
     void OnDisable() {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (managerObj != null) {
-            managerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null) {
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -102,9 +102,9 @@ public class Stage22Action : MonoBehaviour {
     /// exists when this component is enabled.
     /// </summary>
     void OnEnable() {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (managerObj != null) {
-            managerObj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));        
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null) {
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));        
         }
     }
 
@@ -317,15 +317,15 @@ public class Stage22Action : MonoBehaviour {
     /// buttons.
     /// </summary>
     private void addItem(string item) {
-        bool hasAdded = false;
+        bool added = false;
         for (int i = 0; i < itemManager.itemList.Count; i++) {
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE") {
                 itemManager.itemList[i] = item;
-                hasAdded = true;
+                added = true;
                 break;
             }
         }
-        if (!hasAdded) {
+        if (!added) {
             itemManager.itemList.Add(item);
         }
         ResetItemList();

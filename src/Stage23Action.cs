@@ -136,8 +136,8 @@ public class Stage23Action : MonoBehaviour
     {
         if (SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject StageObj = new GameObject("StageManager");
-            StageObj.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
@@ -713,19 +713,19 @@ public class Stage23Action : MonoBehaviour
     /// </summary>
     private void addItem(string item)
     {
-        bool isNewTag = false;
+        bool added = false;
 
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                isNewTag = true;
+                added = true;
                 break;
             }
         }
 
-        if (!isNewTag)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

@@ -67,8 +67,8 @@ public class Stage24Action : MonoBehaviour
         // StageManager.Instance.StageNumber.
         if (SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject g = new GameObject("StageManager");
-            g.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
         // The drink panel starts hidden and is only opened through OnGetDrink after the drink is
         // collected.
@@ -77,22 +77,22 @@ public class Stage24Action : MonoBehaviour
 
     void OnDisable()
     {
-        GameObject mgr = GameObject.FindGameObjectWithTag("Manager");
-        if (mgr != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            mgr.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
     void OnEnable()
     {
         // EventSystemからだとキャッシュ済みのACtionManager渡されて中身空で動いていたので改めて探す
-        GameObject mgr = GameObject.FindGameObjectWithTag("Manager");
-        if (mgr != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
             // Without an object tagged "Manager", no item drop reaches ItemUseAction, so key,
             // scissor and rope can never be used.
-            mgr.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -450,7 +450,7 @@ public class Stage24Action : MonoBehaviour
 
     private void addItem(string item)
     {
-        bool isAdded = false;
+        bool added = false;
 
         // The first ITEM_NONE is reused, so removed items leave gaps that the next pickup fills.
         // Example: [key, ITEM_NONE, rope] plus scissor puts the scissor at index 1.
@@ -461,13 +461,13 @@ public class Stage24Action : MonoBehaviour
                 itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                isAdded = true;
+                added = true;
                 break;
             }
         }
 
         // すべてのスロットが何かアイテムの入った状態であれば
-        if (!isAdded)
+        if (!added)
         {
             // The list only grows when no ITEM_NONE is left.
             itemManager.itemList.Add(item);

@@ -58,28 +58,28 @@ public class Stage25Action : MonoBehaviour
         // Create a StageManager if none exists, because doClear reads its StageNumber.
         if (SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject g = new GameObject("StageManager");
-            g.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
     void OnDisable()
     {
-        GameObject mgr = GameObject.FindGameObjectWithTag("Manager");
-        if (mgr != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            mgr.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
     void OnEnable()
     {
         // EventSystemからだとキャッシュ済みのACtionManager渡されて中身空で動いていたので改めて探す
-        GameObject mgr = GameObject.FindGameObjectWithTag("Manager");
-        if (mgr != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
             // Without an object tagged "Manager", item drops never reach ItemUseAction.
-            mgr.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
@@ -378,7 +378,7 @@ public class Stage25Action : MonoBehaviour
 
     private void addItem(string item)
     {
-        bool isAdded = false;
+        bool added = false;
 
         // The first ITEM_NONE is reused. The list only grows when none is left.
         for (int i = 0; i < itemManager.itemList.Count; i++)
@@ -388,13 +388,13 @@ public class Stage25Action : MonoBehaviour
                 itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                isAdded = true;
+                added = true;
                 break;
             }
         }
 
         // すべてのスロットが何かアイテムの入った状態であれば
-        if (!isAdded)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

@@ -93,24 +93,24 @@ public class Stage26Action : MonoBehaviour {
         // available even when this scene runs alone.
         if(SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject g = new GameObject("StageManager");
-            g.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
     void OnDisable()
     {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if(managerObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if(manager != null)
         {
-            managerObj.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+            manager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
         }
     }
     void OnEnable()
     {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if(managerObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if(manager != null)
         {
-            managerObj.GetComponent<ActionManager>().AddAction(ItemUseAction);
+            manager.GetComponent<ActionManager>().AddAction(ItemUseAction);
         }
     }
 
@@ -425,18 +425,18 @@ public class Stage26Action : MonoBehaviour {
         // The first "ITEM_NONE" slot is reused so other items keep their places. For example,
         // [hammer, ITEM_NONE] plus tobacco gives [hammer, tobacco]. With no gap, the item is
         // appended.
-        bool isNew = false;
+        bool added = false;
         for(int i = 0; i < itemManager.itemList.Count; i++)
         {
             //空きが見つかったら上書き
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                isNew = true;
+                added = true;
                 break;
             }
         }
-        if(!isNew)
+        if(!added)
         {
             itemManager.itemList.Add(item);
         }

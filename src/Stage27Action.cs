@@ -74,8 +74,8 @@ public class Stage27Action : MonoBehaviour {
     {
         if(SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject g = new GameObject("StageManager");
-            g.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
         // The drink panel starts hidden and is only brought in through drinkManager.
         drinkManager.HidePanel();
@@ -83,18 +83,18 @@ public class Stage27Action : MonoBehaviour {
 
     void OnDisable()
     {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (managerObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            managerObj.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
+            manager.GetComponent<ActionManager>().RemoveAction(ItemUseAction);
         }
     }
     void OnEnable()
     {
-        GameObject managerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (managerObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            managerObj.GetComponent<ActionManager>().AddAction(ItemUseAction);
+            manager.GetComponent<ActionManager>().AddAction(ItemUseAction);
         }
     }
    public void OnTapKey()
@@ -444,18 +444,18 @@ public class Stage27Action : MonoBehaviour {
     {
         // The first "ITEM_NONE" slot is reused so other items keep their places. With no gap, the
         // item is appended.
-        bool isNew = false;
+        bool added = false;
         for(int i = 0; i < itemManager.itemList.Count; i++)
         {
             //空きが見つかったら上書き
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                isNew = true;
+                added = true;
                 break;
             }
         }
-        if(!isNew)
+        if(!added)
         {
             itemManager.itemList.Add(item);
         }

@@ -51,18 +51,18 @@ public class Stage28Action : MonoBehaviour
 
     void OnDisable()
     {
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
-            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
     }
 
     private void OnEnable()
     {
         // Registers ItemUseAction as the drop handler only when an object tagged "Manager" is
         // found; without it, dragging the key onto the door does nothing.
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
-            obj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
     }
 
     /// <summary>
@@ -193,45 +193,45 @@ public class Stage28Action : MonoBehaviour
 
     private void ResetItemList()
     {
-        GameObject obj = itemManager.item1;
+        GameObject slot = itemManager.item1;
 
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
             if (i == 0)
             {
-                obj = itemManager.item1;
+                slot = itemManager.item1;
             }
             if (i == 1)
             {
-                obj = itemManager.item2;
+                slot = itemManager.item2;
             }
             if (i == 2)
             {
-                obj = itemManager.item3;
+                slot = itemManager.item3;
             }
             if (i == 3)
             {
-                obj = itemManager.item4;
+                slot = itemManager.item4;
             }
 
             if (i == 4)
             {
-                obj = itemManager.item5;
+                slot = itemManager.item5;
             }
 
             // A slot already hidden with ITEM_NONE is left as is. Any name other than the key
             // leaves its slot object unchanged.
-            if (obj.activeSelf && itemManager.itemList[i] == "ITEM_NONE")
+            if (slot.activeSelf && itemManager.itemList[i] == "ITEM_NONE")
             {
-                obj.SetActive(false);
+                slot.SetActive(false);
             }
 
             else if (itemManager.itemList[i] == "item/key")
             {
 
-                obj.GetComponent<UnityEngine.UI.Image>().sprite = itemImgKey;
-                obj.tag = "item/key";
-                obj.SetActive(true);
+                slot.GetComponent<Image>().sprite = itemImgKey;
+                slot.tag = "item/key";
+                slot.SetActive(true);
 
             }
 
@@ -243,7 +243,7 @@ public class Stage28Action : MonoBehaviour
 
     private void addItem(string item)
     {
-        bool existBlank = false;
+        bool added = false;
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
             // Reuses the first ITEM_NONE slot before growing the list, so freed slots keep their
@@ -251,13 +251,13 @@ public class Stage28Action : MonoBehaviour
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                existBlank = true;
+                added = true;
                 break;
 
             }
         }
 
-        if (!existBlank)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

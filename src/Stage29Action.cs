@@ -95,18 +95,18 @@ public class Stage29Action : MonoBehaviour
 
     void OnDisable()
     {
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
-        if (obj != null)
-            obj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
     }
 
     private void OnEnable()
     {
-        GameObject obj = GameObject.FindGameObjectWithTag("Manager");
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
         // Without a "Manager"-tagged object, no drop handler is registered and all item uses in
         // ItemUseAction stay unreachable.
-        if (obj != null)
-            obj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+        if (manager != null)
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
     }
 
 
@@ -436,74 +436,74 @@ public class Stage29Action : MonoBehaviour
 
     private void ResetItemList()
     {
-        GameObject obj = itemManager.item1;
+        GameObject slot = itemManager.item1;
 
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
             if (i == 0)
             {
-                obj = itemManager.item1;
+                slot = itemManager.item1;
             }
             if (i == 1)
             {
-                obj = itemManager.item2;
+                slot = itemManager.item2;
             }
             if (i == 2)
             {
-                obj = itemManager.item3;
+                slot = itemManager.item3;
             }
             if (i == 3)
             {
-                obj = itemManager.item4;
+                slot = itemManager.item4;
             }
 
             if (i == 4)
             {
-                obj = itemManager.item5;
+                slot = itemManager.item5;
             }
 
-            if (obj.activeSelf && itemManager.itemList[i] == "ITEM_NONE")
+            if (slot.activeSelf && itemManager.itemList[i] == "ITEM_NONE")
             {
-                obj.SetActive(false);
+                slot.SetActive(false);
             }
             else if (itemManager.itemList[i] == "item/key")
             {
 
-                obj.GetComponent<UnityEngine.UI.Image>().sprite = itemImgKey;
-                obj.tag = "item/key";
-                obj.SetActive(true);
+                slot.GetComponent<Image>().sprite = itemImgKey;
+                slot.tag = "item/key";
+                slot.SetActive(true);
 
             }
             else if (itemManager.itemList[i] == "item/fishingnet")
             {
 
-                obj.GetComponent<UnityEngine.UI.Image>().sprite = itemImgNet;
-                obj.tag = "item/fishingnet";
-                obj.SetActive(true);
+                slot.GetComponent<Image>().sprite = itemImgNet;
+                slot.tag = "item/fishingnet";
+                slot.SetActive(true);
 
             }
 
             else if (itemManager.itemList[i] == "item/flower")
             {
 
-                obj.GetComponent<UnityEngine.UI.Image>().sprite = itemImgFlower;
-                obj.tag = "item/flower";
-                obj.SetActive(true);
+                slot.GetComponent<Image>().sprite = itemImgFlower;
+                slot.tag = "item/flower";
+                slot.SetActive(true);
 
             }
             else if (itemManager.itemList[i] == "item/vase")
             {
 
-                obj.GetComponent<UnityEngine.UI.Image>().sprite = itemImgFlowerVase;
-                obj.tag = "item/vase";
-                obj.SetActive(true);
+                slot.GetComponent<Image>().sprite = itemImgFlowerVase;
+                slot.tag = "item/vase";
+                slot.SetActive(true);
 
             }
 
             else if (itemManager.itemList[i] == "item/coin50")
             {
-                obj.tag = "item/coin50";
-                obj.SetActive(true);
+                slot.tag = "item/coin50";
+                slot.SetActive(true);
             }
 
         }
@@ -513,7 +513,7 @@ public class Stage29Action : MonoBehaviour
 
     private void addItem(string item)
     {
-        bool existBlank = false;
+        bool added = false;
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
             // Fills the first ITEM_NONE slot before appending, so slot order stays stable after
@@ -521,13 +521,13 @@ public class Stage29Action : MonoBehaviour
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                existBlank = true;
+                added = true;
                 break;
 
             }
         }
 
-        if (!existBlank)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

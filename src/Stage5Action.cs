@@ -76,27 +76,27 @@ public class Stage5Action : MonoBehaviour
         // onTapDoor reads StageNumber.
         if (StageManager.Instance == null)
         {
-            var gameObject2 = new GameObject("StageManager");
-            gameObject2.AddComponent<StageManager>();
+            var obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
     void OnDisable()
     {
-        GameObject actionManagerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (actionManagerObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            actionManagerObj.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().RemoveAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
 
     void OnEnable()
     {
-        GameObject actionManagerObj = GameObject.FindGameObjectWithTag("Manager");
-        if (actionManagerObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
             // ItemUseAction is registered on every enable, and OnDisable removes the registration.
-            actionManagerObj.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
+            manager.GetComponent<ActionManager>().AddAction(new ActionManager.ItemDropAction(ItemUseAction));
         }
 
         // The drink panel starts hidden every time this component is enabled.
@@ -327,18 +327,18 @@ public class Stage5Action : MonoBehaviour
     /// </summary>
     void addItem(string item)
     {
-        bool isCannotAdd = false;
+        bool added = false;
         for (int i = 0; i < itemManager.itemList.Count; i++)
         {
             if (itemManager.itemList[i] != null && itemManager.itemList[i] == "ITEM_NONE")
             {
                 itemManager.itemList[i] = item;
-                isCannotAdd = true;
+                added = true;
                 break;
             }
         }
 
-        if (!isCannotAdd)
+        if (!added)
         {
             itemManager.itemList.Add(item);
         }

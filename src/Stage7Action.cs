@@ -85,17 +85,17 @@ public class Stage7Action : MonoBehaviour
         // without it.
         if (SingletonMonoBehaviour<StageManager>.Instance == null)
         {
-            GameObject manager = new GameObject("StageManager");
-            manager.AddComponent<StageManager>();
+            GameObject obj = new GameObject("StageManager");
+            obj.AddComponent<StageManager>();
         }
     }
 
     void OnDisable()
     {
-        GameObject FindObj = GameObject.FindGameObjectWithTag("Manager");
-        if (FindObj != null)
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
+        if (manager != null)
         {
-            FindObj.GetComponent<ActionManager>().RemoveAction(
+            manager.GetComponent<ActionManager>().RemoveAction(
             new ActionManager.ItemDropAction(ItemUseAction));
         }
     }
@@ -104,11 +104,11 @@ public class Stage7Action : MonoBehaviour
     {
         // Runs on every enable, so AddAction is called again each time. With no object tagged
         // "Manager", drops never reach ItemUseAction.
-        GameObject FindObj = GameObject.FindGameObjectWithTag("Manager");
+        GameObject manager = GameObject.FindGameObjectWithTag("Manager");
 
-        if (FindObj != null)
+        if (manager != null)
         {
-            FindObj.GetComponent<ActionManager>().AddAction(
+            manager.GetComponent<ActionManager>().AddAction(
             new ActionManager.ItemDropAction(ItemUseAction));
         }
     }

@@ -73,8 +73,8 @@ public class Stage8Action : MonoBehaviour
 		// StageManager存在しない場合（ゲームシーン以外から直接ゲームシーンに止められた場合）
 		if (SingletonMonoBehaviour<StageManager>.Instance == null)
 		{
-			GameObject stageManagerObject = new GameObject("StageManager");
-			stageManagerObject.AddComponent<StageManager>();
+			GameObject obj = new GameObject("StageManager");
+			obj.AddComponent<StageManager>();
 		}
 	}
 
@@ -414,15 +414,15 @@ public class Stage8Action : MonoBehaviour
 	/// appended. Null entries are skipped.
 	/// </summary>
 	private void addItem(string item){
-		var isHave = false;
+		var added = false;
 		for(int i=0;i<itemManager.itemList.Count;i++){
 			if(itemManager.itemList[i]!=null && itemManager.itemList[i]=="ITEM_NONE"){
 				itemManager.itemList[i]=item;
-				isHave = true;
+				added = true;
 				break;
 			}
 		}
-		if(!isHave){
+		if(!added){
 			itemManager.itemList.Add(item);
 		}
 		ResetItemList();
